@@ -60,6 +60,8 @@ namespace DraneRio
             {
                 com.DataReceived +=
                     new System.IO.Ports.SerialDataReceivedEventHandler(com_DataReceived);
+                if (Type.GetType("Mono.Runtime") != null)    //Mono never raises DataReceived
+                    new Thread(PollSerialPort) { IsBackground = true }.Start();
             }
             catch (Exception ex)
             {
@@ -473,6 +475,22 @@ namespace DraneRio
 
                     ParseResponse(temp);
                 }
+            }
+        }
+
+        private void PollSerialPort()
+        {
+            while (com != null)
+            {
+                try
+                {
+                    if (com.IsOpen && com.BytesToRead > 0)
+                        com_DataReceived(com, null);
+                }
+                catch (Exception)
+                {
+                }
+                Thread.Sleep(10);
             }
         }
 
