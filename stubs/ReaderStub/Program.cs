@@ -28,6 +28,7 @@ static class ReaderStub
     static readonly object Lock = new object();
     static readonly List<byte[]> IsoTags = new List<byte[]>();
     static readonly List<byte[]> G2Tags = new List<byte[]>();
+    static readonly List<byte[]> NoTags = new List<byte[]>();    // what a read finds while RF is off
     static int master;
     static string firmware = "5.0";
     static int temperature = 250;    // tenths of a degree
@@ -159,13 +160,13 @@ static class ReaderStub
                 Send(0x00, 0xA0);
                 break;
             case 0x1121:
-                foreach (byte[] tag in rfOn ? IsoTags : new List<byte[]>())
+                foreach (byte[] tag in rfOn ? IsoTags : NoTags)
                     Send(0x11, 0x21, tag[..8], new byte[6], tag[8..]);
                 break;
             case 0x201E:
             case 0x200D:
                 for (int round = 0; round < (cmd == 0x1E ? Math.Max(1, (int)frame[4]) : 1); round++)
-                    foreach (byte[] tag in rfOn ? G2Tags : new List<byte[]>())
+                    foreach (byte[] tag in rfOn ? G2Tags : NoTags)
                         Send(0x20, cmd, new byte[] { 0x30, 0x00 }, tag[..12], new byte[] { 0x00 }, tag[12..]);
                 break;
         }
