@@ -73,7 +73,7 @@ static class ReaderStub
                         continue;
                     tcflush(slave, 0);    // drop what no program read since the last round
                     foreach (byte[] tag in IsoTags)
-                        Send(0x11, 0x21, tag[..8], new byte[6], tag[8..]);
+                        SendIsoTag(tag);
                     foreach (byte[] tag in G2Tags)
                         Send(0x20, 0x21, new byte[] { 0x30, 0x00 }, tag);
                 }
@@ -161,7 +161,7 @@ static class ReaderStub
                 break;
             case 0x1121:
                 foreach (byte[] tag in rfOn ? IsoTags : NoTags)
-                    Send(0x11, 0x21, tag[..8], new byte[6], tag[8..]);
+                    SendIsoTag(tag);
                 break;
             case 0x201E:
             case 0x200D:
@@ -170,6 +170,12 @@ static class ReaderStub
                         Send(0x20, cmd, new byte[] { 0x30, 0x00 }, tag[..12], new byte[] { 0x00 }, tag[12..]);
                 break;
         }
+    }
+
+    // An ISO tag, as ISO Garage ID and auto read both send it: 14 11 21 ID 00x6 meter crc.
+    static void SendIsoTag(byte[] tag)
+    {
+        Send(0x11, 0x21, tag[..8], new byte[6], tag[8..]);
     }
 
     // Sends len addr cmd data crc, its crc making LRReader.CRC over the whole frame FFFF.
