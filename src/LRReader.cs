@@ -565,7 +565,7 @@ namespace DraneRio
             s = s.Replace(" ", "");
             byte[] buffer = new byte[s.Length / 2];
             for (int i = 0; i < s.Length; i += 2)
-                buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+                buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
             return buffer;
         }
 
@@ -606,7 +606,7 @@ namespace DraneRio
 
             while (i >= 0 && i < len)
             {
-                l = (int)_buffer[i];
+                l = _buffer[i];
                 if (l == 0 || l == 0xFF)
                 {
                     total++;
@@ -642,11 +642,11 @@ namespace DraneRio
 
                         TagEventArgs args;
                         if (ISOSpecial || autoRead)
-                            args = new TagEventArgs(packet, 0x21, protocol, (byte)0x00); //v5.8.30: 0x21
+                            args = new TagEventArgs(packet, 0x21, protocol, 0x00); //v5.8.30: 0x21
                         else
-                            args = new TagEventArgs(packet, packet[2], packet[1], (byte)0x00);
+                            args = new TagEventArgs(packet, packet[2], packet[1], 0x00);
 
-                        if (packet[1] == (byte)0xFF)
+                        if (packet[1] == 0xFF)
                             args.status = packet[3];
 
                         LRResponse(this, args);

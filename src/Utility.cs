@@ -24,7 +24,7 @@ namespace DraneRio
         /// <returns>A string containing Hexadecimal characters representing the Byte[].</returns>
         public static string ToHexString(byte[] bytes)
         {
-            int length = (int)bytes[0];
+            int length = bytes[0];
             if (length == 0)
                 length = bytes.Length;
 
@@ -37,7 +37,7 @@ namespace DraneRio
         /// </summary>
         public static string FWVersionString(byte[] rspPkt)
         {
-            int length = (int)rspPkt[0];
+            int length = rspPkt[0];
             if (length > 5)
             {
                 char[] versionChar = new char[length - 3 - 2];
@@ -75,12 +75,12 @@ namespace DraneRio
             int pktLen = rspPkt[0];
             switch (rspPkt[1])
             {
-                case (byte)0x11: //ISO
+                case 0x11: //ISO
                     idLen = 8;
                     idOff = 3;
                     break;
 
-                case (byte)0x20: //G2
+                case 0x20: //G2
                     if (rspPkt[3] == 0x30)
                     {
                         idLen = 12;
@@ -106,7 +106,7 @@ namespace DraneRio
         {
             if (rspPkt.Length <= 0) return "Empty byte array";
             string sold = "";
-            int plen = (int)rspPkt[0];
+            int plen = rspPkt[0];
             if (plen <= 0)
                 sold = "Nothing to shift with";
             else
@@ -119,7 +119,7 @@ namespace DraneRio
                     if ((rspPkt[i + 4] & 0x80) == 0x80)
                         temp[i]++;
                 }
-                sold = Utility.ToHex(temp, 0, temp.Length).ToString();
+                sold = Utility.ToHex(temp, 0, temp.Length);
             }
             return sold;
         }
