@@ -528,10 +528,9 @@ namespace DraneRio
         internal static ushort CRC(byte[] buffer, int index, int end)
         {
             int wCrc = RECEIVE_CRC;
-            int j = index;
             for (int i = index; i < end; ++i)
             {
-                wCrc = ((buffer[j++] << 8) ^ wCrc);
+                wCrc = ((buffer[i] << 8) ^ wCrc);
                 for (int k = 0; k < 8; ++k)
                 {
                     if ((wCrc & 0x8000) != 0)

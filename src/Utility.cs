@@ -61,9 +61,7 @@ namespace DraneRio
         {
             if (rspPkt.Length <= 0)
                 return 0;
-            int i = rspPkt.Length - 3;
-            int meter = rspPkt[i];
-            return meter;
+            return rspPkt[rspPkt.Length - 3];
         }
 
         public static string TagID(byte[] rspPkt)
