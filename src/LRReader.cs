@@ -457,19 +457,19 @@ namespace DraneRio
         // private methods
         private void com_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            int tem = com.BytesToRead;
-            if (tem > 0)
+            int count = com.BytesToRead;
+            if (count > 0)
             {
-                byte[] buffer = new byte[tem];
-                com.Read(buffer, 0, tem);
+                byte[] buffer = new byte[count];
+                com.Read(buffer, 0, count);
 
                 if (remainder == null)
                     ParseResponse(buffer);
                 else
                 {
-                    byte[] temp = new byte[remainder.Length + tem];
+                    byte[] temp = new byte[remainder.Length + count];
                     Array.Copy(remainder, 0, temp, 0, remainder.Length);
-                    Array.Copy(buffer, 0, temp, remainder.Length, tem);
+                    Array.Copy(buffer, 0, temp, remainder.Length, count);
                     Array.Clear(remainder, 0, remainder.Length);
                     remainder = null;
 

@@ -11,12 +11,12 @@ namespace DraneRio
 
         public TagEventArgs() { }
 
-        public TagEventArgs(byte[] d, byte c, byte p, byte s)
+        public TagEventArgs(byte[] data, byte cmd, byte protocol, byte status)
         {
-            this._data = d;
-            this._cmd = c;
-            this._protocol = p;
-            this._status = s;
+            this._data = data;
+            this._cmd = cmd;
+            this._protocol = protocol;
+            this._status = status;
         }
 
         public byte[] data

@@ -103,10 +103,10 @@ namespace DraneRio
         public static string ShiftData(byte[] rspPkt)
         {
             if (rspPkt.Length <= 0) return "Empty byte array";
-            string sold = "";
+            string shifted = "";
             int plen = rspPkt[0];
             if (plen <= 0)
-                sold = "Nothing to shift with";
+                shifted = "Nothing to shift with";
             else
             {
                 byte[] temp = new byte[plen - 5];   //len - cmd - status - id - id - crc - len
@@ -117,9 +117,9 @@ namespace DraneRio
                     if ((rspPkt[i + 4] & 0x80) == 0x80)
                         temp[i]++;
                 }
-                sold = Utility.ToHex(temp, 0, temp.Length);
+                shifted = Utility.ToHex(temp, 0, temp.Length);
             }
-            return sold;
+            return shifted;
         }
 
         public static bool RSRFPower(byte[] rspPkt)
