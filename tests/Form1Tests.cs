@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DraneRio.Tests
 {
-    // Jobs 1 to 15 through Form1, made as Program.Main makes it, against the reader stand-ins that
+    // The window's commands through Form1, made as Program.Main makes it, against the reader stand-ins that
     // stubs/reader.sh starts at $READER_PORT and $READER_AUTO_PORT with these tags.
     public class Form1Tests : IDisposable
     {
